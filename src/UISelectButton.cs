@@ -28,11 +28,11 @@ public class UISelectButton : UIButton
     }
 
     /// <summary>
-    /// Private Start hides UIButton.Start and does not call it, so the click listener is not added
-    /// when this method runs.
+    /// Adds the click listener through UIButton.Start, then applies mInitSelected.
     /// </summary>
-    private void Start()
+    protected override void Start()
     {
+        base.Start();
         isSelected = mInitSelected;
     }
 
