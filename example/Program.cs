@@ -118,10 +118,12 @@ public static class Game
         var lImage = g.GetComponent<Image>();
         if (lImage != null)
             s += ", sprite " + (lImage.sprite == null ? "none" : lImage.sprite.name) + ", colour " + S(lImage.color.r) + " " + S(lImage.color.g) + " " + S(lImage.color.b) + " " + S(lImage.color.a);
-        if (g.GetComponent<Text>() != null)
-            s += ", text " + g.GetComponent<Text>().text;
-        if (g.GetComponent<Slider>() != null)
-            s += ", value " + S(g.GetComponent<Slider>().value);
+        var lText = g.GetComponent<Text>();
+        if (lText != null)
+            s += ", text " + lText.text;
+        var lSlider = g.GetComponent<Slider>();
+        if (lSlider != null)
+            s += ", value " + S(lSlider.value);
         Console.WriteLine(s);
     }
 

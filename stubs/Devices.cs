@@ -76,13 +76,13 @@ namespace UnityEngine
         {
             var lImage = ImageResult.FromMemory(pPng, ColorComponents.RedGreenBlueAlpha);
             var lTex = new Texture2D(lImage.Width, lImage.Height, TextureFormat.RGBA32, false);
+            var d = lImage.Data;
             for (int y = 0; y < lImage.Height; y++)
             {
                 for (int x = 0; x < lImage.Width; x++)
                 {
                     // PNG rows run top down; row 0 here is the bottom row.
                     int i = ((lImage.Height - 1 - y) * lImage.Width + x) * 4;
-                    var d = lImage.Data;
                     lTex.SetPixel(x, y, new Color(d[i] / 255f, d[i + 1] / 255f, d[i + 2] / 255f, d[i + 3] / 255f));
                 }
             }
