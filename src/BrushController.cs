@@ -59,9 +59,9 @@ public class BrushController : MonoBehaviour
         // Editor.Awake must already have set Editor.active, or this line throws.
         mCanvas = Editor.active.canvas;
         //Brush
-        defaultBrush = new Brush(Brush.LoadBrushTex("default"), ColorPallete.currentColor, 0.05f);
+        defaultBrush = new Brush(Brush.LoadBrushTex("default"), ColorPallete.currentColor, Constants.BRUSH_SIZE);
         //Eraser
-        eraser = new Brush(Brush.LoadBrushTex("default"), Color.white, 0.05f);
+        eraser = new Brush(Brush.LoadBrushTex("default"), Color.white, Constants.BRUSH_SIZE);
         mBrushSize = Constants.BRUSH_SIZE;
         mOpacity = Constants.BRUSH_OPACITY;       
         // Assign through the property after mBrushSize and mOpacity are set, so the constant
