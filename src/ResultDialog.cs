@@ -16,7 +16,7 @@ public class ResultDialog : MonoBehaviour
 
     static ResultDialog mInstance;
 
-    System.Action<eResultInput> mOnReplay;
+    System.Action<eResultInput> mOnResult;
 
     public GameObject mToHide;
 
@@ -47,7 +47,7 @@ public class ResultDialog : MonoBehaviour
     private void _Show(int pScore, System.Action<eResultInput> pOnResult)
     {
         mToHide.SetActive(false);
-        mOnReplay = pOnResult;
+        mOnResult = pOnResult;
         gameObject.SetActive(true);
         // Rich text: the score shows larger and in orange.
         mLabel.text = "YOU GOT <size=50><color=#ffa500ff>" + pScore + "</color></size> CORRECT!";
@@ -57,12 +57,12 @@ public class ResultDialog : MonoBehaviour
     {
         UIButton.PlayClickSound();
 
-        mOnReplay(eResultInput.HOME);
+        mOnResult(eResultInput.HOME);
     }
 
     public void Replay()
     {
         UIButton.PlayClickSound();
-        mOnReplay(eResultInput.REPLAY);
+        mOnResult(eResultInput.REPLAY);
     }
 }
