@@ -15,7 +15,7 @@ public class PalleteDialog : MonoBehaviour
 
 	private System.Action<Color> mResult;
 
-    private RectTransform mWheelButT;
+    private RectTransform mWheelTransform;
 
     private Color mCurrent;
 
@@ -61,8 +61,8 @@ public class PalleteDialog : MonoBehaviour
     public void OnDrag()
     {
         Vector2 localPos = Vector2.zero;
-        Vector2 sizeDelta = mWheelButT.sizeDelta;
-        if (RectTransformUtility.ScreenPointToLocalPointInRectangle(mWheelButT, GetScreenPos(), Camera.main, out localPos))
+        Vector2 sizeDelta = mWheelTransform.sizeDelta;
+        if (RectTransformUtility.ScreenPointToLocalPointInRectangle(mWheelTransform, GetScreenPos(), Camera.main, out localPos))
         {
             // The local point is measured from the rect centre; this moves the origin to the
             // bottom-left corner, which assumes a centred pivot.
@@ -79,7 +79,7 @@ public class PalleteDialog : MonoBehaviour
 
     private void Start()
     {
-        mWheelButT = (RectTransform)mWheelButton.transform;
+        mWheelTransform = (RectTransform)mWheelButton.transform;
         // Expects the RawImage to hold a readable Texture2D, or the cast or the sampling fails.
         mColorWheel = (Texture2D)mWheelButton.GetComponent<RawImage>().mainTexture;
     }
